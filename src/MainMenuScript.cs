@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class MainMenuScript : MonoBehaviour {
+	public static bool easy;
+	public static bool medium;
+	public static bool hard;
+}
