@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class EnemyScript : MonoBehaviour {
+	public float health = 100;
+	public GameObject healthbar;
+}
