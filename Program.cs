@@ -31,10 +31,10 @@ for (int frame = 1; frame <= 8; frame++) {
 		o.SendMessage ("Update");
 	}
 	// As the physics would, the bullet hits the enemy once it reaches it.
-	if (GameObject.scene.Contains (bullet.gameObject) && bullet.transform.position.z >= enemy.transform.position.z) {
-		bullet.OnCollisionEnter (new Collision { gameObject = enemy.gameObject });
-	}
 	var p = bullet.transform.position;
+	if (GameObject.scene.Contains (bullet.gameObject) && p.z >= enemy.transform.position.z) {
+		bullet.OnCollisionEnter (new Collision { gameObject = enemy.gameObject, contacts = new[] { new ContactPoint { point = p } } });
+	}
 	string at = GameObject.scene.Contains (bullet.gameObject) ? $"at ({p.x}, {p.y}, {p.z})" : "gone";
 	// Less the two prefabs and the enemy that the bullet flies at.
 	int spawned = GameObject.FindGameObjectsWithTag ("Enemy").Length - 3;

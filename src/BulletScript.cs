@@ -31,7 +31,7 @@ public class BulletScript : MonoBehaviour {
 	}
 
 	public void OnCollisionEnter(Collision col) {
-		Instantiate (bulletImpact, col.transform.position, Quaternion.identity);
+		Instantiate (bulletImpact, col.contacts[0].point, Quaternion.identity);
 		// Destroy is deferred to frame end, so the sound and damage below still run.
 		Destroy (gameObject, 0);
 

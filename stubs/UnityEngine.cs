@@ -125,8 +125,12 @@ namespace UnityEngine {
 		}
 	}
 
+	public struct ContactPoint {
+		public Vector3 point;
+	}
+
 	public class Collision {
 		public GameObject gameObject;
-		public Transform transform { get { return gameObject.transform; } }
+		public ContactPoint[] contacts;
 	}
 }

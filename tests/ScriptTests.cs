@@ -52,7 +52,7 @@ public class ScriptTests {
 		enemy.healthbar = new GameObject ();
 		enemy.healthbar.transform.localScale = new Vector3 (bar, 1, 1);
 		bullet.gameObject.SendMessage ("Start");
-		bullet.OnCollisionEnter (new Collision { gameObject = enemy.gameObject });
+		bullet.OnCollisionEnter (new Collision { gameObject = enemy.gameObject, contacts = new[] { new ContactPoint { point = new Vector3 (0, 0, 4) } } });
 		return enemy;
 	}
 
@@ -63,7 +63,7 @@ public class ScriptTests {
 	public void BulletHitLeavesImpactAndSoundAndHurtsEnemyByDifficulty (string difficulty, float health, float bar) {
 		Play (difficulty);
 		var enemy = Hit ("Enemy", 1);
-		Assert.Equal (5, GameObject.FindGameObjectsWithTag ("Impact")[1].transform.position.z);
+		Assert.Equal (4, GameObject.FindGameObjectsWithTag ("Impact")[1].transform.position.z);
 		Assert.DoesNotContain (bullet.gameObject, GameObject.scene);
 		Assert.True (sound.isPlaying);
 		Assert.Equal (health, enemy.health);
