@@ -97,7 +97,7 @@ namespace UnityEngine {
 
 		public void LookAt (Vector3 point) {
 			var d = new Vector3 (point.x - position.x, point.y - position.y, point.z - position.z);
-			float length = (float) System.Math.Sqrt (d.x * d.x + d.y * d.y + d.z * d.z);
+			float length = System.MathF.Sqrt (d.x * d.x + d.y * d.y + d.z * d.z);
 			if (length > 0) {
 				facing = d * (1 / length);
 			}
