@@ -4,7 +4,7 @@ public class SpawnEnemies : MonoBehaviour {
     public float timer;
     int rand;
     public GameObject[] spawnPoints;
-    float temp;
+    float period;
     public GameObject enemy1;
     public GameObject enemy2;
 
@@ -12,7 +12,7 @@ public class SpawnEnemies : MonoBehaviour {
     void Start () {
         spawnPoints = GameObject.FindGameObjectsWithTag ("SpawnPoints");
         // Keeps the inspector value of timer so Update can restart the countdown from it.
-        temp = timer;
+        period = timer;
 
         // Each difficulty flag is tested separately, so if several are set their waves add up.
         if (MainMenuScript.easy) {
@@ -41,9 +41,9 @@ public class SpawnEnemies : MonoBehaviour {
         if (timer >= 0) {
             timer -= Time.deltaTime;
         }
-        // If temp is zero or less, this fires every frame.
+        // If period is zero or less, this fires every frame.
         if (timer <= 0) {
-            timer = temp;
+            timer = period;
 
             if (MainMenuScript.easy) {
                 rand = Random.Range (0, 14);
